@@ -153,7 +153,8 @@ namespace UnityEngine {
 			foreach (GameObject o in GameObject.scene) {
 				Rigidbody body = o.GetComponent<Rigidbody> ();
 				if (body != null) o.transform.position += body.velocity * step;
-				if (o.GetComponent<BoxCollider> () != null) boxes.Add (o.GetComponent<BoxCollider> ());
+				BoxCollider box = o.GetComponent<BoxCollider> ();
+				if (box != null) boxes.Add (box);
 			}
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
