@@ -164,14 +164,14 @@ namespace UnityEngine {
 		static void Touch (BoxCollider a, BoxCollider b) {
 			Vector3 d = a.transform.position - b.transform.position;
 			float ox = (a.size.x + b.size.x) / 2 - Math.Abs (d.x), oy = (a.size.y + b.size.y) / 2 - Math.Abs (d.y);
-			bool trigger = a.isTrigger || b.isTrigger;
-			if (ox > 0 && oy > 0 && touching.Add ((a, b))) {
+			bool trigger = a.isTrigger || b.isTrigger, overlap = ox > 0 && oy > 0;
+			if (overlap && touching.Add ((a, b))) {
 				if (!trigger) {
 					Bounce (a, ox < oy);
 					Bounce (b, ox < oy);
 				}
 				Send (a, b, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger);
-			} else if ((ox <= 0 || oy <= 0) && touching.Remove ((a, b))) {
+			} else if (!overlap && touching.Remove ((a, b))) {
 				Send (a, b, trigger ? "OnTriggerExit" : "OnCollisionExit", trigger);
 			}
 		}
