@@ -104,7 +104,7 @@ public static class Host {
 		return status + " p1item=" + F (items.p1item.x) + "," + F (items.p1item.y) + " p2item=" + F (items.p2item.x) + "," + F (items.p2item.y);
 	}
 
-	static Vector2 Offset (string name) { return GameObject.Find (name).GetComponent<Renderer> ().material.GetTextureOffset ("_MainTex"); }
+	public static Vector2 Offset (string name) { return GameObject.Find (name).GetComponent<Renderer> ().material.GetTextureOffset ("_MainTex"); }
 
 	static string F (float value) { return value.ToString ("0.##", CultureInfo.InvariantCulture); }
 

@@ -20,12 +20,12 @@ public class GameTests {
 	public void MenuWrapsItsChoiceOpensStagesAndQuits () {
 		Host.Load (0);
 		Host.Run (1, "up");
-		Assert.Equal (2.0f / 3.0f, Offset ("Menu").y, 3);
+		Assert.Equal (2.0f / 3.0f, Host.Offset ("Menu").y, 3);
 		Host.Run (1, "down");
-		Assert.Equal (0.0f, Offset ("Menu").y, 3);
+		Assert.Equal (0.0f, Host.Offset ("Menu").y, 3);
 		Host.Run (1);
 		Host.Run (1, "down");
-		Assert.Equal (1.0f / 3.0f, Offset ("Menu").y, 3);
+		Assert.Equal (1.0f / 3.0f, Host.Offset ("Menu").y, 3);
 		Host.Run (1);
 		Host.Run (1, "up");
 		Host.Run (1, "return");
@@ -79,8 +79,8 @@ public class GameTests {
 		Host.Load (1);
 		Score (1);
 		Host.Run (1);
-		Assert.Equal (0.75f, Offset ("score1").x, 3);
-		Assert.Equal (0.875f, Offset ("score2").x, 3);
+		Assert.Equal (0.75f, Host.Offset ("score1").x, 3);
+		Assert.Equal (0.875f, Host.Offset ("score2").x, 3);
 	}
 
 	[Fact]
@@ -241,5 +241,4 @@ public class GameTests {
 	static Ball Ball { get { return GameObject.Find ("Ball").GetComponent<Ball> (); } }
 	static Itemget2 Items { get { return GameObject.Find ("Itemget2").GetComponent<Itemget2> (); } }
 	static float Y (string name) { return GameObject.Find (name).transform.position.y; }
-	static Vector2 Offset (string name) { return GameObject.Find (name).GetComponent<Renderer> ().material.GetTextureOffset ("_MainTex"); }
 }
